@@ -27,6 +27,10 @@ public class death : MonoBehaviour
 	{
 		agent = GetComponent<NavMeshAgent>();
 		anim = GetComponent<Animation>();
+		currentHealth = startingHealth;
+		AudioSource[] sounds = GetComponents<AudioSource>();
+		enemyAudio = sounds[0];
+		enemyDie = sounds[1];
 		agent.speed = 3;
 	}
 
@@ -42,7 +46,7 @@ public class death : MonoBehaviour
 			}
 			else
 			{
-				agent.speed = 1;
+				agent.speed = 0;
 
 			}
 			if (agent.speed > 0f)
