@@ -39,7 +39,7 @@ namespace UnityEngine
                 born.ForEach(c => Send(c, "Start"));
                 foreach (var b in scene.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<Behaviour>().ToList())
                 {
-                    if (b.enabled && b.gameObject.alive)
+                    if (b.enabled)
                     {
                         Send(b, "Update");
                     }
