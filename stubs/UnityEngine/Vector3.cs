@@ -35,7 +35,5 @@ namespace UnityEngine
             }
             return current + toTarget * (maxDistanceDelta / distance);
         }
-
-        public override string ToString() => $"({x:0.0}, {y:0.0}, {z:0.0})";
     }
 }
