@@ -62,7 +62,7 @@ public class CivilController : MonoBehaviour
             {
                 MoveTowords = true; //If Player and Enemy Distacne is Greater than MinDistcane and Less than MaxDistacne Start Chasing  
             }
-            else
+            else if (!anim.GetCurrentAnimatorStateInfo(0).IsName("attack"))
             {
                 anim.Play("idle");
             }

@@ -46,7 +46,7 @@ public class CivilController1 : MonoBehaviour
             {
                 MoveTowords = true;
             }
-            else
+            else if (!anim.GetCurrentAnimatorStateInfo(0).IsName("attack"))
             {
                 anim.Play("idle");
             }

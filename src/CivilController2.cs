@@ -45,7 +45,7 @@ public class CivilController2 : MonoBehaviour
             {
                 MoveTowords = true;
             }
-            else
+            else if (!anim.GetCurrentAnimatorStateInfo(0).IsName("attack"))
             {
                 anim.Play("idle");
             }

@@ -48,7 +48,7 @@ public class CivilController3 : MonoBehaviour
             {
                 MoveTowords = true;
             }
-            else
+            else if (!anim.GetCurrentAnimatorStateInfo(0).IsName("attack"))
             {
                 anim.Play("idle");
             }

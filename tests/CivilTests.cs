@@ -73,6 +73,7 @@ public class CivilTests
         Assert.Equal(kind == typeof(CivilController) || kind == typeof(CivilController1), attack.activeSelf);
         Engine.Run(0.5f);
         Assert.False(player.painFadeObj.activeSelf);
+        Assert.Equal("attack", anim.playing);
         Assert.Equal(3, Distance(), 3);
         Engine.Run(3.55f);
         Assert.Equal(60, player.hitPoints);

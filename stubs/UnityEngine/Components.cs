@@ -8,6 +8,17 @@ namespace UnityEngine
         public string playing { get; private set; }
 
         public void Play(string stateName) => playing = stateName;
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(playing);
+    }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string state;
+
+        internal AnimatorStateInfo(string state) => this.state = state;
+
+        public bool IsName(string name) => state == name;
     }
 
     public class Animation : Behaviour
