@@ -68,6 +68,10 @@ public class death : MonoBehaviour
 
 	public void TakeDamage(int amount)
 	{
+		if (isDead)
+		{
+			return;
+		}
 		damaged = true;
 		currentHealth -= amount;
 		enemyAudio.Play();

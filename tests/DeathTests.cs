@@ -67,6 +67,7 @@ public class DeathTests
         Assert.True(dying.isPlaying);
         Assert.False(agent.enabled);
         enemy.TakeDamage(50);
+        Assert.Equal("death", anim.playing);
         Assert.Equal(cash + 100, PlayerPrefs.GetInt("Cash"));
         Engine.Run(1.9f);
         Assert.NotNull(GameObject.Find("enemy"));
