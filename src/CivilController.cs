@@ -80,8 +80,8 @@ public class CivilController : MonoBehaviour
             {
                 MoveTowords = false;
                 i = 1;
-                // Second counts down only while the player is inside AttackedDistacne, and 91
-                // refills it to 4, so a strike lands after 4 seconds of contact and then every 4
+                // Second counts down only while the player is inside AttackedDistacne, and each
+                // strike refills it to 4, so a strike lands after 4 seconds of contact and then every 4
                 // seconds (about 240 frames at 60 fps).
                 Second = Second - Time.deltaTime;
                 if (Second <= 0)
